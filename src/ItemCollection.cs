@@ -1,0 +1,148 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+using Mobile.Finance.Aspects.Validation;
+
+
+[DefaultMember("Item")]
+[ParameterValidation]
+public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<Settings>, ICollection, IEnumerable
+{
+    private List<Settings> items;
+
+    private DateTime timestamp;
+
+    private int version;
+
+    private bool dirty;
+
+    public ItemCollection()
+    {
+        this.items = new List<Settings>();
+    }
+
+    public DateTime GetTimestamp()
+    {
+        return this.timestamp;
+    }
+
+    public void SetTimestamp(DateTime timestamp)
+    {
+        this.timestamp = timestamp;
+    }
+
+    public void SetVersion(int version)
+    {
+        this.version = version;
+    }
+
+    public void SetDirty(bool dirty)
+    {
+        this.dirty = dirty;
+    }
+
+    public Settings GetItem(int index)
+    {
+        return this.items[index];
+    }
+
+    public void SetItem(int index, Settings item)
+    {
+        // The index must be below Count, because this replaces an entry and never appends one.
+        this.items[index] = item;
+    }
+
+    public Settings GetItemByName(string name)
+    {
+        // Lookup by code relies on GetNames returning codes in list order, so the found position
+        // indexes items directly. Duplicate codes resolve to the first entry.
+        int num = Array.IndexOf<string>(this.GetNames(), name);
+        if (num == -1)
+        {
+            throw new ArgumentOutOfRangeException(StringTable.GetString(-398559489), StringTable.GetString(-398557863));
+        }
+        return this.items[num];
+    }
+
+    public void SetItemByName(string name, Settings item)
+    {
+        int num = Array.IndexOf<string>(this.GetNames(), name);
+        if (num == -1)
+        {
+            throw new ArgumentOutOfRangeException(StringTable.GetString(-398559489), StringTable.GetString(-398557863));
+        }
+        this.items[num] = item;
+    }
+
+    public string[] GetNames()
+    {
+        // Position i in this array always matches position i in the list.
+        string[] array = new string[this.items.Count];
+        for (int i = 0; i < array.Length; i++)
+        {
+            array[i] = this.items[i].GetCode();
+        }
+        return array;
+    }
+
+    public void Swap(Settings first, Settings item)
+    {
+        int num = this.items.IndexOf(first);
+        // Both positions are found before any write, so a missing entry throws and leaves the list
+        // unchanged.
+        if (num == -1)
+        {
+            throw new InvalidOperationException();
+        }
+        int num2 = this.items.IndexOf(item);
+        if (num2 == -1)
+        {
+            throw new InvalidOperationException();
+        }
+        // With the same entry passed twice, both writes hit one slot and nothing changes.
+        Settings value = first;
+        this.items[num] = item;
+        this.items[num2] = value;
+    }
+
+    public void CopyTo(Array array, int index)
+    {
+        // The target must have room for Count elements starting at index.
+        Array.Copy(this.items.ToArray(), 0, array, index, this.items.Count);
+    }
+
+    public object SyncRoot
+    {
+        get
+        {
+            return null;
+        }
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+        return this.items.GetEnumerator();
+    }
+
+    public void Add(Settings item)
+    {
+        this.items.Add(item);
+    }
+
+    public void Clear()
+    {
+        this.items.Clear();
+    }
+
+    public void CopyTo(Settings[] array, int index)
+    {
+        this.items.CopyTo(array, index);
+    }
+
+    IEnumerator<Settings> IEnumerable<Settings>.GetEnumerator()
+    {
+        return this.items.GetEnumerator();
+    }
+}

@@ -1,0 +1,19 @@
+/// <summary>
+/// Holds one string; the empty constructor leaves it null.
+/// </summary>
+public sealed class ValidationHost
+{
+	#region Fields
+
+	private string _value;
+
+	#endregion
+
+	#region Ctor
+
+	public ValidationHost()
+	{
+	}
+
+	#endregion
+}
