@@ -6,7 +6,6 @@ using Mobile.Finance.Aspects.Validation;
 using StedySoft.SenseSDK;
 using StedySoft.SenseSDK.DrawingCE;
 using StedySoft.SenseSDK.DrawingCE.SenseAPIs;
-using StedySoft.SenseSDK.SenseListControl;
 
 [ParameterValidation]
 public sealed class BalancePanel : SensePanelBase

@@ -25,7 +25,7 @@ public class BannerForm : PaintableForm
 
         _bannerPanel.BackColor = SenseColors.List_Background;
         _bannerPanel.Dock = DockStyle.Bottom;
-        _bannerPanel.Name = StringTable.tw(-398559986);
+        _bannerPanel.Name = StringTable.Get(-398559986);
         _bannerPanel.Size = new Size(200, 24);
 
         // VGA screens load a different image resource, chosen once when the form is built.
@@ -35,7 +35,7 @@ public class BannerForm : PaintableForm
         _bannerPicture.Dock = DockStyle.Fill;
         _bannerPicture.Image = image;
         _bannerPicture.Location = new Point(8, 8);
-        _bannerPicture.Name = StringTable.tw(-398559983);
+        _bannerPicture.Name = StringTable.Get(-398559983);
 
         // Sizes above are in 96-dpi units, so the 24-pixel strip scales with screen dpi.
         AutoScaleDimensions = new SizeF(96f, 96f);
@@ -64,8 +64,8 @@ public class BannerForm : PaintableForm
         AutoScaleMode = AutoScaleMode.Dpi;
         AutoScroll = true;
         ClientSize = new Size(240, 294);
-        Name = StringTable.tw(-398559948);
-        Text = StringTable.tw(-398559948);
+        Name = StringTable.Get(-398559948);
+        Text = StringTable.Get(-398559948);
 
         ResumeLayout(false);
     }

@@ -62,11 +62,11 @@ public sealed class CacheFile
 		{
 			using (BinaryWriter bw = new BinaryWriter(fileStream, Encoding.UTF8))
 			{
-				bw.Write(LabelTexts.GetAssemblyVersion().ToString(2));
+				bw.Write(LabelTexts.GetVersion().ToString(2));
 				DateTime timestamp = items.GetTimestamp();
 				bw.Write(timestamp.Ticks);
-				bw.Write(items.GetVersion());
-				bw.Write(items.GetDirty());
+				bw.Write(items.GetQueryInterval());
+				bw.Write(items.GetUseWhileRoaming());
 				bw.Write(items.Count);
 				for (int i = 0; i < items.Count; i++)
 				{

@@ -38,9 +38,19 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
         this.version = version;
     }
 
+    public int GetQueryInterval()
+    {
+        return this.version;
+    }
+
     public void SetDirty(bool dirty)
     {
         this.dirty = dirty;
+    }
+
+    public bool GetUseWhileRoaming()
+    {
+        return this.dirty;
     }
 
     public Settings GetItem(int index)
@@ -61,7 +71,7 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
         int num = Array.IndexOf<string>(this.GetNames(), name);
         if (num == -1)
         {
-            throw new ArgumentOutOfRangeException(StringTable.GetString(-398559489), StringTable.GetString(-398557863));
+            throw new ArgumentOutOfRangeException(StringTable.Get(-398559489), StringTable.Get(-398557863));
         }
         return this.items[num];
     }
@@ -71,7 +81,7 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
         int num = Array.IndexOf<string>(this.GetNames(), name);
         if (num == -1)
         {
-            throw new ArgumentOutOfRangeException(StringTable.GetString(-398559489), StringTable.GetString(-398557863));
+            throw new ArgumentOutOfRangeException(StringTable.Get(-398559489), StringTable.Get(-398557863));
         }
         this.items[num] = item;
     }
@@ -119,6 +129,40 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
         {
             return null;
         }
+    }
+
+    public int Count
+    {
+        get
+        {
+            return this.items.Count;
+        }
+    }
+
+    public bool IsReadOnly
+    {
+        get
+        {
+            return false;
+        }
+    }
+
+    public bool IsSynchronized
+    {
+        get
+        {
+            return false;
+        }
+    }
+
+    public bool Contains(Settings item)
+    {
+        return this.items.Contains(item);
+    }
+
+    public bool Remove(Settings item)
+    {
+        return this.items.Remove(item);
     }
 
     public IEnumerator GetEnumerator()

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using Mobile.Finance.Aspects.Validation;
 using StedySoft.SenseSDK.DrawingCE;
@@ -21,6 +22,29 @@ public partial class PaintableForm : Form, IPaintControl
 	{
 		this.InitializeComponent();
 		this.Load += new EventHandler(this.DemoForm4_Load);
+	}
+
+	#endregion
+
+	#region Private methods
+
+	private void InitializeComponent()
+	{
+		this.SuspendLayout();
+
+		this.AutoScaleDimensions = new SizeF(96f, 96f);
+		this.AutoScaleMode = AutoScaleMode.Dpi;
+		this.BackColor = SenseColors.List_Background;
+		this.ClientSize = new Size(240, 268);
+
+		this.ResumeLayout(false);
+	}
+
+	private void DemoForm4_Load(object sender, EventArgs e)
+	{
+		// Once the derived form has built its controls, all of them are drawn again over the
+		// finished background.
+		this.Invalidate(true);
 	}
 
 	#endregion

@@ -73,7 +73,7 @@ public sealed class QuoteService
         doc.LoadXml(response);
 
         var currencies = new List<Settings>();
-        var nodes = doc.SelectNodes(@"SOAP-ENV:Envelope/SOAP-ENV:Body/GetCurrencyListResponse/ResponseList/ResponseItem");
+        var nodes = doc.SelectNodes(@"SOAP-ENV:Envelope/SOAP-ENV:Body/GetCurrencyListResponse/ResponseList/ResponseItem", SoapNamespaces(doc));
         foreach (XmlNode node in nodes)
         {
             var currency = new Settings();
@@ -153,7 +153,7 @@ public sealed class QuoteService
         doc.LoadXml(response);
 
         var currencies = new List<ValidationHost>();
-        var nodes = doc.SelectNodes(@"SOAP-ENV:Envelope/SOAP-ENV:Body/GetCurrencyListResponse/ResponseList/ResponseItem");
+        var nodes = doc.SelectNodes(@"SOAP-ENV:Envelope/SOAP-ENV:Body/GetCurrencyListResponse/ResponseList/ResponseItem", SoapNamespaces(doc));
         // ReSharper disable once PossibleNullReferenceException
         foreach (XmlNode node in nodes)
         {
@@ -166,6 +166,16 @@ public sealed class QuoteService
     }
 
     /// <summary>
+    /// Binds the SOAP-ENV prefix of the response paths to the SOAP 1.1 envelope namespace.
+    /// </summary>
+    private static XmlNamespaceManager SoapNamespaces(XmlDocument doc)
+    {
+        var namespaces = new XmlNamespaceManager(doc.NameTable);
+        namespaces.AddNamespace("SOAP-ENV", "http://schemas.xmlsoap.org/soap/envelope/");
+        return namespaces;
+    }
+
+    /// <summary>
     /// Realiza la consulta protocolo
     /// </summary>
     private static string PerformGetCurrenciesRequest(string request)
@@ -173,7 +183,7 @@ public sealed class QuoteService
         // Each non-ASCII character becomes '?' and takes one byte, so the buffer length is the
         // character count.
         var requestBuffer = Encoding.ASCII.GetBytes(request);
-        var httpWebRequest = (HttpWebRequest)WebRequest.Create(@"http://203.0.113.10:9090/CurrencyAPI_v1_0/CurrencyService");
+        var httpWebRequest = (HttpWebRequest)WebRequest.Create(Environment.GetEnvironmentVariable("QUOTE_SERVICE_URL") ?? @"http://203.0.113.10:9090/CurrencyAPI_v1_0/CurrencyService");
         httpWebRequest.Method = "POST";
         httpWebRequest.Headers.Add("SOAPAction", @"document/http%3A//currency.example%3Aget_currency_list/get_currency_list");
         httpWebRequest.ContentType = "text/xml;charset=\"utf-8\"";

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Net;
 using System.Windows.Forms;
+using Mobile.Finance;
 using Microsoft.WindowsMobile.Status;
 using StedySoft.SenseSDK;
 using StedySoft.SenseSDK.DrawingCE;
@@ -41,35 +42,35 @@ public sealed partial class SearchForm : BannerForm
         _senseListControl = new SenseListControl();
 
         _senseHeaderControl.Dock = DockStyle.Top;
-        _senseHeaderControl.Name = StringTable.tw(-398560655);
-        _senseHeaderControl.Text = StringTable.tw(-398559777);
+        _senseHeaderControl.Name = StringTable.Get(-398560655);
+        _senseHeaderControl.Text = StringTable.Get(-398559777);
 
         _searchPanel.BackColor = SenseColors.List_Background;
         _searchPanel.Dock = DockStyle.Top;
-        _searchPanel.Name = StringTable.tw(-398559761);
+        _searchPanel.Name = StringTable.Get(-398559761);
         _searchPanel.Size = new Size(200, 40);
 
         _senseTextboxControl.Location = new Point(8, 8);
-        _senseTextboxControl.Name = StringTable.tw(-398559752);
+        _senseTextboxControl.Name = StringTable.Get(-398559752);
         _senseTextboxControl.Size = new Size(184, 32);
         _senseTextboxControl.KeyPress += _senseTextboxControl_KeyPress;
 
         // The textbox spans x 8 to 192, so the button spans 200 to 228, to its right inside the
         // 240-pixel-wide form.
         _buttonControl.Location = new Point(200, 8);
-        _buttonControl.Name = StringTable.tw(-398559863);
+        _buttonControl.Name = StringTable.Get(-398559863);
         _buttonControl.Size = new Size(28, 28);
         _buttonControl.Click += _buttonControl_Click;
 
         _senseLabelControl.Dock = DockStyle.Top;
-        _senseLabelControl.Name = StringTable.tw(-398559846);
+        _senseLabelControl.Name = StringTable.Get(-398559846);
         _senseLabelControl.Size = new Size(200, 16);
-        _senseLabelControl.Text = StringTable.tw(-398559836);
+        _senseLabelControl.Text = StringTable.Get(-398559836);
         _senseLabelControl.TextAlign = HorizontalAlignment.Center;
         _senseLabelControl.Visible = true;
 
         _senseListControl.Dock = DockStyle.Fill;
-        _senseListControl.Name = StringTable.tw(-398559673);
+        _senseListControl.Name = StringTable.Get(-398559673);
         _senseListControl.MinimumMovement = 15;
         _senseListControl.ThreadSleep = 100;
         _senseListControl.Velocity = 0.9f;
@@ -109,6 +110,12 @@ public sealed partial class SearchForm : BannerForm
         _sipVisible = visible;
     }
 
+    [Mobile.Finance.Aspects.Validation.ParameterValidation]
+    public Boolean GetSipVisible()
+    {
+        return _sipVisible;
+    }
+
     private BalancePanel _создатьСенсовыйТовар(Settings котировка)
     {
         // A fresh Guid per item keeps item names unique across repeated searches.
@@ -127,7 +134,7 @@ public sealed partial class SearchForm : BannerForm
         // While roaming, only a No answer lets the search go on, and Yes or Cancel ends it. The
         // prompt is skipped when GetSipVisible() is true.
         if (SystemState.PhoneRoaming && !GetSipVisible() &&
-            SenseMessageBox.Show(MessageResources.ConfirmMessage(), StringTable.tw(-398560289),
+            SenseMessageBox.Show(MessageResources.ConfirmMessage(), StringTable.Get(-398560289),
                 SenseMessageBoxButtons.YesNoCancel) != DialogResult.No)
         {
             return;
@@ -141,7 +148,7 @@ public sealed partial class SearchForm : BannerForm
 
             if (символы.Length == 0)
             {
-                SenseMessageBox.Show(MessageResources.FifthText(), StringTable.tw(-398559636),
+                SenseMessageBox.Show(MessageResources.FifthText(), StringTable.Get(-398559636),
                     SenseMessageBoxButtons.OK);
                 return;
             }
@@ -156,7 +163,7 @@ public sealed partial class SearchForm : BannerForm
 
             if (котировки.Length == 0)
             {
-                SenseMessageBox.Show(MessageResources.FifthText(), StringTable.tw(-398559636),
+                SenseMessageBox.Show(MessageResources.FifthText(), StringTable.Get(-398559636),
                     SenseMessageBoxButtons.OK);
                 return;
             }
@@ -244,7 +251,7 @@ public sealed partial class SearchForm : BannerForm
 
         _mainMenu.MenuItems.Add(_cancelMenuItem);
 
-        _cancelMenuItem.Text = StringTable.tw(-398560278);
+        _cancelMenuItem.Text = StringTable.Get(-398560278);
         _cancelMenuItem.Click += _cancelMenuItem_Click;
 
         AutoScaleDimensions = new SizeF(96f, 96f);
@@ -252,8 +259,8 @@ public sealed partial class SearchForm : BannerForm
         AutoScroll = true;
         ClientSize = new Size(240, 268);
         Menu = _mainMenu;
-        Name = StringTable.tw(-398559648);
-        Text = StringTable.tw(-398560960);
+        Name = StringTable.Get(-398559648);
+        Text = StringTable.Get(-398560960);
         Closed += SearchForm_Closed;
         Closing += SearchForm_Closing;
 

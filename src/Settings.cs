@@ -47,9 +47,21 @@ public sealed class Settings
     }
 
     [ParameterValidation]
+    public double GetRate()
+    {
+        return rate;
+    }
+
+    [ParameterValidation]
     public void SetRate(double value)
     {
         rate = value;
+    }
+
+    [ParameterValidation]
+    public double GetLimit()
+    {
+        return limit;
     }
 
     [ParameterValidation]
@@ -59,9 +71,21 @@ public sealed class Settings
     }
 
     [ParameterValidation]
+    public double GetMargin()
+    {
+        return margin;
+    }
+
+    [ParameterValidation]
     public void SetMargin(double value)
     {
         margin = value;
+    }
+
+    [ParameterValidation]
+    public double GetFee()
+    {
+        return fee;
     }
 
     [ParameterValidation]
@@ -71,15 +95,33 @@ public sealed class Settings
     }
 
     [ParameterValidation]
+    public double GetTax()
+    {
+        return tax;
+    }
+
+    [ParameterValidation]
     public void SetTax(double value)
     {
         tax = value;
     }
 
     [ParameterValidation]
+    public double GetRatio()
+    {
+        return ratio;
+    }
+
+    [ParameterValidation]
     public void SetRatio(double value)
     {
         ratio = value;
+    }
+
+    [ParameterValidation]
+    public int GetRetries()
+    {
+        return retries;
     }
 
     [ParameterValidation]

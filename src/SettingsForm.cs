@@ -6,6 +6,7 @@ using Mobile.Finance.Aspects.UI;
 using Mobile.Finance.Aspects.Validation;
 using StedySoft.SenseSDK;
 using StedySoft.SenseSDK.DrawingCE;
+using SenseAPIs = StedySoft.SenseSDK.DrawingCE.SenseAPIs;
 
 public sealed partial class SettingsForm : PaintableForm
 {
@@ -113,9 +114,21 @@ public sealed partial class SettingsForm : PaintableForm
 	}
 
 	[ParameterValidation]
+	public int GetSelectedValue()
+	{
+		return this._selectedValue;
+	}
+
+	[ParameterValidation]
 	public void SetDetailsEnabled(bool value)
 	{
 		this._detailsEnabled = value;
+	}
+
+	[ParameterValidation]
+	public bool GetDetailsEnabled()
+	{
+		return this._detailsEnabled;
 	}
 
 	#endregion
@@ -151,7 +164,7 @@ public sealed partial class SettingsForm : PaintableForm
 			this._comboInterval.SelectedValue = this._comboInterval.Items[this._comboInterval.Items.Count - 1].Value;
 		}
 
-		this._checkBoxDetails.Status = this.IsDetailsEnabled() ? ItemStatus.On : ItemStatus.Off;
+		this._checkBoxDetails.Status = this.GetDetailsEnabled() ? ItemStatus.On : ItemStatus.Off;
 	}
 
 	private void _checkBoxInterval_StatusChanged(object sender, ItemStatus status)

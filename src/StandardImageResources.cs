@@ -15,4 +15,25 @@ internal sealed class StandardImageResources
 	internal StandardImageResources()
 	{
 	}
+
+	// Manifest names of the images that the build embeds from Resources.
+	internal static string WaitImageName()
+	{
+		return "Mobile.Finance.Resources.Wait.png";
+	}
+
+	internal static string ct()
+	{
+		return "Mobile.Finance.Resources.Banner.png";
+	}
+
+	internal static string cs()
+	{
+		return "Mobile.Finance.Resources.Search.png";
+	}
+
+	internal static string GetLogoName()
+	{
+		return "Mobile.Finance.Resources.Logo.png";
+	}
 }

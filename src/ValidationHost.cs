@@ -16,4 +16,18 @@ public sealed class ValidationHost
 	}
 
 	#endregion
+
+	#region Methods
+
+	public void SetText(string value)
+	{
+		_value = value;
+	}
+
+	public string bn()
+	{
+		return _value;
+	}
+
+	#endregion
 }

@@ -15,4 +15,25 @@ internal sealed class VgaImageResources
 	internal VgaImageResources()
 	{
 	}
+
+	// Manifest names of the images that the build embeds from Resources.
+	internal static string WaitImageName()
+	{
+		return "Mobile.Finance.Resources.WaitVga.png";
+	}
+
+	internal static string ck()
+	{
+		return "Mobile.Finance.Resources.BannerVga.png";
+	}
+
+	internal static string cj()
+	{
+		return "Mobile.Finance.Resources.SearchVga.png";
+	}
+
+	internal static string GetLogoName()
+	{
+		return "Mobile.Finance.Resources.LogoVga.png";
+	}
 }

@@ -126,6 +126,29 @@ public sealed partial class WelcomeForm : PaintableForm
 
 	#endregion
 
+	#region Private methods
+
+	private void InitializeComponent()
+	{
+		this._mainMenu = new MainMenu();
+		this.SuspendLayout();
+
+		this.AutoScaleDimensions = new SizeF(96f, 96f);
+		this.AutoScaleMode = AutoScaleMode.Dpi;
+		this.AutoScroll = true;
+		this.ClientSize = new Size(240, 268);
+		this.Menu = this._mainMenu;
+
+		this.ResumeLayout(false);
+	}
+
+	private void _buttonOk_Click(object sender, EventArgs e)
+	{
+		this.Close();
+	}
+
+	#endregion
+
 	#region Overrides
 
 	protected override void Dispose(bool disposing)

@@ -37,7 +37,7 @@ namespace Mobile.Finance
         [ParameterValidation]
         public static string GetDataDirectory()
         {
-            return Path.GetDirectoryName(PathHelper.GetAssemblyCodeBase());
+            return Path.GetDirectoryName(new System.Uri(PathHelper.GetAssemblyCodeBase()).LocalPath);
         }
 
         [ParameterValidation]
