@@ -490,6 +490,7 @@ public sealed class MainForm: BannerForm
 			editForm.Owner = this;
 			editForm.ShowDialog();
 		}
+		UpdateList();
 		DataFileStore.Save(items);
 	}
 
@@ -520,6 +521,7 @@ public sealed class MainForm: BannerForm
 		Settings nextCotation = nextOrderItem.GetAccount();
 		items.Swap(cotation, nextCotation);
 		SwapItems(orderItem, nextOrderItem);
+		Refresh();
 		DataFileStore.Save(items);
 	}
 
@@ -535,6 +537,7 @@ public sealed class MainForm: BannerForm
 		Settings nextCotation = nextOrderItem.GetAccount();
 		items.Swap(cotation, nextCotation);
 		SwapItems(orderItem, nextOrderItem);
+		Refresh();
 		DataFileStore.Save(items);
 	}
 

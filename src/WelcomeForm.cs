@@ -137,7 +137,8 @@ public sealed partial class WelcomeForm : PaintableForm
 		this.AutoScaleMode = AutoScaleMode.Dpi;
 		this.AutoScroll = true;
 		this.ClientSize = new Size(240, 268);
-		this.Menu = this._mainMenu;
+		// The menu stays empty, so it is not set as the form's Menu: Mono crashes on an empty
+		// menu bar. The OK button closes the form.
 
 		this.ResumeLayout(false);
 	}
