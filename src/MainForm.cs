@@ -349,7 +349,7 @@ public sealed class MainForm: BannerForm
 	{
 		if(slcMain.InvokeRequired)
 		{
-			Invoke(new InvalidateListDelegate(Refresh), null);
+			slcMain.Invoke(new InvalidateListDelegate(Refresh), null);
 			return;
 		}
 		slcMain.Invalidate();
@@ -362,7 +362,7 @@ public sealed class MainForm: BannerForm
 	{
 		if(slcMain.InvokeRequired)
 		{
-			Invoke(new BeginListUpdateDelegate(BeginUpdateList), null);
+			slcMain.Invoke(new BeginListUpdateDelegate(BeginUpdateList), null);
 			return;
 		}
 		slcMain.BeginUpdate();
@@ -375,7 +375,7 @@ public sealed class MainForm: BannerForm
 	{
 		if(slcMain.InvokeRequired)
 		{
-			Invoke(new EndListUpdateDelegate(EndUpdateList), null);
+			slcMain.Invoke(new EndListUpdateDelegate(EndUpdateList), null);
 			return;
 		}
 		slcMain.EndUpdate();
