@@ -17,6 +17,16 @@ internal static class Ui
 {
     private static HttpListener quoteServer;
 
+    private static Exception failure;
+
+    static Ui()
+    {
+        // A failure inside a dialog would otherwise open Mono's error dialog and wait there.
+        Application.ThreadException += (sender, e) => failure = e.Exception;
+        // No test calls the service's own address.
+        UseQuoteService();
+    }
+
     /// <summary>Starts the stand-in quote service once and points the program at it.</summary>
     public static void UseQuoteService()
     {
@@ -89,6 +99,17 @@ internal static class Ui
     public static void Pick(object form, string menuItemField)
     {
         ((MenuItem)Get(form, menuItemField)).PerformClick();
+        Rethrow();
+    }
+
+    private static void Rethrow()
+    {
+        Exception caught = failure;
+        failure = null;
+        if (caught != null)
+        {
+            throw new Exception("failed in a dialog", caught);
+        }
     }
 
     public static void Click(Control control)
@@ -102,6 +123,7 @@ internal static class Ui
         var watch = Stopwatch.StartNew();
         while (!until())
         {
+            Rethrow();
             Assert.True(watch.ElapsedMilliseconds < 10000, "timed out waiting");
             Application.DoEvents();
             System.Threading.Thread.Sleep(10);
@@ -118,7 +140,15 @@ internal static class Ui
             if (form != null)
             {
                 timer.Dispose();
-                act(form);
+                try
+                {
+                    act(form);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                    form.Close();
+                }
             }
         };
         timer.Start();
