@@ -96,6 +96,8 @@ public class QuotesTests
             Assert.Equal(0.45, stored.GetItem(0).GetFee());
             Assert.Equal("Mine", stored.GetItem(0).GetLabel());
             Assert.True((DateTime.Now - stored.GetTimestamp()).TotalMinutes < 1);
+            object header = ((SenseListControl)Ui.Get(form, "slcMain"))[0];
+            Ui.Pump(() => stored.GetTimestamp().Equals(Ui.Get(header, "startTime")) && !(bool)Ui.Get(header, "animationEnabled"));
         }
     }
 
