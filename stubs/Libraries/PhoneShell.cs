@@ -30,7 +30,7 @@ public struct NativeHandleInfo
 
 public static class GestureNative
 {
-    public const uint ContextMenu = 1000;
+    private const uint ContextMenu = 1000;
 
     /// <summary>A press with the right mouse button stands for tap-and-hold, the context-menu gesture.</summary>
     public static uint SHRecognizeGesture(NativeHandleInfo info)
