@@ -82,29 +82,29 @@ public sealed class QuoteService
             // A field that fails to parse keeps its default value instead of aborting the item. A
             // missing child node throws NullReferenceException.
             double value;
-            // TryParse uses the thread's current culture, so the decimal separator must match it.
-            if (Double.TryParse(node.SelectSingleNode("PenExchangeRateBuy").InnerText, out value))
+            // The service writes decimals with a dot whatever the device's culture.
+            if (Double.TryParse(node.SelectSingleNode("PenExchangeRateBuy").InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 currency.SetRate(value);
             }
-            if (Double.TryParse(node.SelectSingleNode("PenExchangeRateSell").InnerText, out value))
+            if (Double.TryParse(node.SelectSingleNode("PenExchangeRateSell").InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 currency.SetLimit(value);
             }
-            if (Double.TryParse(node.SelectSingleNode("CurrencyExchangeRateBuy").InnerText, out value))
+            if (Double.TryParse(node.SelectSingleNode("CurrencyExchangeRateBuy").InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 // The margin is stored as a fraction. For example, 350 becomes 3.5.
                 currency.SetMargin(value / 100);
             }
-            if (Double.TryParse(node.SelectSingleNode("CurrencyExchangeRateBuyMachine").InnerText, out value))
+            if (Double.TryParse(node.SelectSingleNode("CurrencyExchangeRateBuyMachine").InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 currency.SetFee(value);
             }
-            if (Double.TryParse(node.SelectSingleNode("CurrencyExchangeRateSellMachine").InnerText, out value))
+            if (Double.TryParse(node.SelectSingleNode("CurrencyExchangeRateSellMachine").InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 currency.SetTax(value);
             }
-            if (Double.TryParse(node.SelectSingleNode("CurrencySellExchangeRateMiscelaneous").InnerText, out value))
+            if (Double.TryParse(node.SelectSingleNode("CurrencySellExchangeRateMiscelaneous").InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 currency.SetRatio(value);
             }
@@ -225,9 +225,11 @@ public sealed class QuoteService
         using (var webResp = (HttpWebResponse)request.GetResponse())
         using (var responseStream = webResp.GetResponseStream())
         {
-            var bitmapPng = new Bitmap(responseStream);
-
-            return bitmapPng;
+            // A bitmap keeps reading its source stream, so a copy is returned before the stream closes.
+            using (var bitmapPng = new Bitmap(responseStream))
+            {
+                return new Bitmap(bitmapPng);
+            }
         }
     }
 

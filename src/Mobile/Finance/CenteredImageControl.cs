@@ -33,10 +33,10 @@ namespace Mobile.Finance
         {
             base.OnPaint(e);
 
-            // Centres on the clip rectangle. For example, a 100-wide clip and a 40-wide image give
+            // Centres on the control. For example, a 100-wide control and a 40-wide image give
             // x = 30. A larger image gets a negative offset and is cut evenly on both sides.
-            int x = (e.ClipRectangle.Width - imageWidth) / 2;
-            int y = (e.ClipRectangle.Height - imageHeight) / 2;
+            int x = (ClientSize.Width - imageWidth) / 2;
+            int y = (ClientSize.Height - imageHeight) / 2;
             var location = new System.Drawing.Rectangle(x, y, imageWidth, imageHeight);
 
             image.Draw(e.Graphics, location);
