@@ -54,9 +54,10 @@ public sealed class MainForm: BannerForm
 
 	protected override void Dispose(bool disposing)
 	{
-		if(disposing && components != null)
+		if(disposing)
 		{
-			components.Dispose();
+			if(components != null)
+				components.Dispose();
 			tmrStocksListener.Dispose();
 		}
 		base.Dispose(disposing);
@@ -548,7 +549,7 @@ public sealed class MainForm: BannerForm
 	private void mtmUpdate_Click(object sender, System.EventArgs e)
 	{
 		if (SystemState.PhoneRoaming && !items.GetUseWhileRoaming()
-			&& StedySoft.SenseSDK.DrawingCE.SenseAPIs.SenseMessageBox.Show(MessageResources.ConfirmMessage(), "Roaming", SenseMessageBoxButtons.YesNoCancel) != DialogResult.No)
+			&& StedySoft.SenseSDK.DrawingCE.SenseAPIs.SenseMessageBox.Show(MessageResources.ConfirmMessage(), "Roaming", SenseMessageBoxButtons.YesNoCancel) != DialogResult.Yes)
 		{
 			return;
 		}
@@ -575,6 +576,7 @@ public sealed class MainForm: BannerForm
 		}
 		DataFileStore.Save(items);
 		ShowWaitPicture(items.Count == 0);
+		tmrStocksListener.Change(0, 60000);
 	}
 
 	[UIProcess]

@@ -131,11 +131,11 @@ public sealed partial class SearchForm : BannerForm
         // Blank or whitespace-only input does nothing: no prompt and no network call.
         if (String.IsNullOrEmpty(s)) { return; }
 
-        // While roaming, only a No answer lets the search go on, and Yes or Cancel ends it. The
+        // While roaming, only a Yes answer lets the search go on, and No or Cancel ends it. The
         // prompt is skipped when GetSipVisible() is true.
         if (SystemState.PhoneRoaming && !GetSipVisible() &&
             SenseMessageBox.Show(MessageResources.ConfirmMessage(), StringTable.Get(-398560289),
-                SenseMessageBoxButtons.YesNoCancel) != DialogResult.No)
+                SenseMessageBoxButtons.YesNoCancel) != DialogResult.Yes)
         {
             return;
         }

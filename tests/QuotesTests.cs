@@ -36,22 +36,34 @@ public class QuotesTests
     public void SearchListsTheMatchesAndTheTappedOneIsAddedAndSaved()
     {
         Ui.ClearData();
-        using (MainForm form = Ui.Start())
+        // The service writes a dot for decimals, which this culture reads as grouping.
+        System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+        System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+        try
         {
-            string[] found = null;
-            Ui.WhenOpen<SearchForm>(search =>
+            using (MainForm form = Ui.Start())
             {
-                Search(search, "pe");
-                var results = (SenseListControl)Ui.Get(search, "_senseListControl");
-                found = Enumerable.Range(0, results.Count).Select(i => ((BalancePanel)results[i]).GetAccount().GetCode()).ToArray();
-                Tap(results, 1);
-            });
-            Ui.Pick(form, "mtmWaitAddStock");
-            Assert.Equal(new[] { "MXN", "CLP" }, found);
-            Assert.Equal("CLP", Row(form, 1).GetAccount().GetCode());
-            Assert.Equal(-0.15, Row(form, 1).GetAccount().GetFee());
-            Assert.False(((Control)Ui.Get(form, "splBlackOut")).Visible);
-            Assert.Equal(new[] { "CLP Chilean Peso" }, Saved.Labels());
+                string[] found = null;
+                Ui.WhenOpen<SearchForm>(search =>
+                {
+                    Search(search, "pe");
+                    var results = (SenseListControl)Ui.Get(search, "_senseListControl");
+                    found = Enumerable.Range(0, results.Count).Select(i => ((BalancePanel)results[i]).GetAccount().GetCode()).ToArray();
+                    Tap(results, 1);
+                });
+                Ui.Pick(form, "mtmWaitAddStock");
+                Assert.Equal(new[] { "MXN", "CLP" }, found);
+                Assert.Equal("CLP", Row(form, 1).GetAccount().GetCode());
+                Assert.Equal(-0.15, Row(form, 1).GetAccount().GetFee());
+                Assert.False(((Control)Ui.Get(form, "splBlackOut")).Visible);
+                Assert.Equal(new[] { "CLP Chilean Peso" }, Saved.Labels());
+                // The first entry starts the timer that refreshes the list (Mono's timer keeps its period in period_ms).
+                Assert.Equal(60000L, Ui.Get(Ui.Get(form, "tmrStocksListener"), "period_ms"));
+            }
+        }
+        finally
+        {
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
         }
     }
 
@@ -114,6 +126,41 @@ public class QuotesTests
             Ui.Pump(() => shown);
             Assert.Equal(-5, Row(form, 1).GetAccount().GetFee());
             Assert.Equal(-5, DataFileStore.Load().GetItem(0).GetFee());
+        }
+    }
+
+    [Fact]
+    public void WhileRoamingRefreshAndSearchGoOnOnlyWhenTheUserSaysYes()
+    {
+        Saved.List(Saved.Entry("USD", "US Dollar", -5));
+        SystemState.PhoneRoaming = true;
+        try
+        {
+            using (MainForm form = Ui.Start())
+            {
+                Ui.Answer(DialogResult.No);
+                Ui.Pick(form, "mtmUpdate");
+                var wait = System.Diagnostics.Stopwatch.StartNew();
+                Ui.Pump(() => wait.ElapsedMilliseconds > 1000);
+                Assert.Equal(-5, DataFileStore.Load().GetItem(0).GetFee());
+                Ui.Answer(DialogResult.Yes);
+                Ui.Pick(form, "mtmUpdate");
+                Ui.Pump(() => DataFileStore.Load().GetItem(0).GetFee() == 0.45);
+                int found = 0;
+                Ui.WhenOpen<SearchForm>(search =>
+                {
+                    Ui.Answer(DialogResult.Yes);
+                    Search(search, "pe");
+                    found = ((SenseListControl)Ui.Get(search, "_senseListControl")).Count;
+                    Ui.Pick(search, "_cancelMenuItem");
+                });
+                Ui.Pick(form, "mtmAddStock");
+                Assert.Equal(2, found);
+            }
+        }
+        finally
+        {
+            SystemState.PhoneRoaming = false;
         }
     }
 

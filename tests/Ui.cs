@@ -59,8 +59,6 @@ internal static class Ui
     public static MainForm Start()
     {
         var form = new MainForm();
-        // The form leaves its refresh timer running; a test ends it with the form.
-        form.Disposed += (sender, e) => ((System.Threading.Timer)Get(form, "tmrStocksListener")).Dispose();
         form.Show();
         Pump(() => form.Visible);
         // Lets the timer's first check, made at once, reach the form.
