@@ -12,7 +12,7 @@ using StedySoft.SenseSDK.DrawingCE.SenseAPIs;
 
 public sealed partial class SearchForm : BannerForm
 {
-    private Settings _результат;
+    private Settings _selectedResult;
     private SenseHeaderControl _senseHeaderControl;
     private Panel _searchPanel;
     private SenseTextboxControl _senseTextboxControl;
@@ -101,7 +101,7 @@ public sealed partial class SearchForm : BannerForm
     public Settings GetSelectedResult()
     {
         // Null until a quote is tapped, so a cancelled dialog yields null.
-        return _результат;
+        return _selectedResult;
     }
 
     [Mobile.Finance.Aspects.Validation.ParameterValidation]
@@ -116,15 +116,15 @@ public sealed partial class SearchForm : BannerForm
         return _sipVisible;
     }
 
-    private BalancePanel _создатьСенсовыйТовар(Settings котировка)
+    private BalancePanel CreateListItem(Settings quote)
     {
         // A fresh Guid per item keeps item names unique across repeated searches.
-        var сенсовыйТовар = new BalancePanel(Guid.NewGuid().ToString(), котировка);
-        сенсовыйТовар.OnClick += _сенсовыйТовар_Click;
-        return сенсовыйТовар;
+        var listItem = new BalancePanel(Guid.NewGuid().ToString(), quote);
+        listItem.OnClick += listItem_Click;
+        return listItem;
     }
 
-    private void _выбор()
+    private void Search()
     {
         String s = _senseTextboxControl.Text.Trim();
 
@@ -144,9 +144,9 @@ public sealed partial class SearchForm : BannerForm
         {
             // Only WebException is caught below, so any other failure from the services leaves
             // this method.
-            ValidationHost[] символы = QuoteService.GetSymbols(s);
+            ValidationHost[] symbols = QuoteService.GetSymbols(s);
 
-            if (символы.Length == 0)
+            if (symbols.Length == 0)
             {
                 SenseMessageBox.Show(MessageResources.FifthText(), StringTable.Get(-398559636),
                     SenseMessageBoxButtons.OK);
@@ -159,9 +159,9 @@ public sealed partial class SearchForm : BannerForm
             _senseListControl.Visible = true;
 
             // All found symbols go in a single quote request.
-            Settings[] котировки = QuoteService.GetQuotes(символы.Select(_ => _.bn()).ToArray());
+            Settings[] quotes = QuoteService.GetQuotes(symbols.Select(symbol => symbol.bn()).ToArray());
 
-            if (котировки.Length == 0)
+            if (quotes.Length == 0)
             {
                 SenseMessageBox.Show(MessageResources.FifthText(), StringTable.Get(-398559636),
                     SenseMessageBoxButtons.OK);
@@ -171,11 +171,11 @@ public sealed partial class SearchForm : BannerForm
             _senseListControl.BeginUpdate();
             _senseListControl.Clear();
 
-            for (Int32 index = 0; index < котировки.Length; ++index)
+            for (Int32 index = 0; index < quotes.Length; ++index)
             {
-                var сенсовыйТовар = _создатьСенсовыйТовар(котировки[index]);
+                var listItem = CreateListItem(quotes[index]);
 
-                _senseListControl.AddItem(сенсовыйТовар);
+                _senseListControl.AddItem(listItem);
             }
 
             _senseListControl.EndUpdate();
@@ -208,21 +208,21 @@ public sealed partial class SearchForm : BannerForm
         // Enter in the textbox starts the same search as the button.
         if (e.KeyChar == '\r')
         {
-            _выбор();
+            Search();
         }
     }
 
     [Mobile.Finance.Aspects.UI.UIProcess]
     private void _buttonControl_Click(object sender, EventArgs e)
     {
-        _выбор();
+        Search();
     }
 
     [Mobile.Finance.Aspects.UI.UIProcess]
-    private void _сенсовыйТовар_Click(object sender)
+    private void listItem_Click(object sender)
     {
-        var сенсовыйТовар = (BalancePanel)sender;
-        _результат = сенсовыйТовар.GetAccount();
+        var listItem = (BalancePanel)sender;
+        _selectedResult = listItem.GetAccount();
         // Setting DialogResult closes the modal form. The quote is stored first so the caller can
         // read it.
         DialogResult = DialogResult.OK;
