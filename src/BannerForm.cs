@@ -29,7 +29,7 @@ public class BannerForm : PaintableForm
         _bannerPanel.Size = new Size(200, 24);
 
         // VGA screens load a different image resource, chosen once when the form is built.
-        String resource = Resolution.ScreenIsVGA ? VgaImageResources.ck() : StandardImageResources.ct();
+        String resource = Resolution.ScreenIsVGA ? VgaImageResources.GetBannerName() : StandardImageResources.GetBannerName();
         AlphaImage image = AlphaImage.CreateFromResource(resource);
 
         _bannerPicture.Dock = DockStyle.Fill;

@@ -221,7 +221,7 @@ public sealed class MainForm: BannerForm
 		// 
 		// spbWait
 		// 
-		string imgName = Resolution.ScreenIsVGA ? VgaImageResources.WaitImageName() : StandardImageResources.WaitImageName();
+		string imgName = Resolution.ScreenIsVGA ? VgaImageResources.GetWaitName() : StandardImageResources.GetWaitName();
 		AlphaImage imgWait = AlphaImage.CreateFromResource(imgName);
 		this.spbWait.Image = imgWait;
 		this.spbWait.Location = new System.Drawing.Point(0, 0);

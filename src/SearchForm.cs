@@ -159,7 +159,7 @@ public sealed partial class SearchForm : BannerForm
             _senseListControl.Visible = true;
 
             // All found symbols go in a single quote request.
-            Settings[] quotes = QuoteService.GetQuotes(symbols.Select(symbol => symbol.bn()).ToArray());
+            Settings[] quotes = QuoteService.GetQuotes(symbols.Select(symbol => symbol.GetText()).ToArray());
 
             if (quotes.Length == 0)
             {

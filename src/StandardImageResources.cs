@@ -17,17 +17,17 @@ internal sealed class StandardImageResources
 	}
 
 	// Manifest names of the images that the build embeds from Resources.
-	internal static string WaitImageName()
+	internal static string GetWaitName()
 	{
 		return "Mobile.Finance.Resources.Wait.png";
 	}
 
-	internal static string ct()
+	internal static string GetBannerName()
 	{
 		return "Mobile.Finance.Resources.Banner.png";
 	}
 
-	internal static string cs()
+	internal static string GetSearchName()
 	{
 		return "Mobile.Finance.Resources.Search.png";
 	}

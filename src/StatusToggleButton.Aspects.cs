@@ -13,7 +13,7 @@ public sealed partial class StatusToggleButton
         /// <summary>
         /// Binds each hand-woven method to its aspect; the static constructor runs before it.
         /// </summary>
-        internal static void qk()
+        internal static void BindMethods()
         {
             GetStatusMethod = typeof(StatusToggleButton).GetMethod(nameof(StatusToggleButton.GetStatus));
             SetStatusMethod = typeof(StatusToggleButton).GetMethod(nameof(StatusToggleButton.SetStatus));

@@ -15,7 +15,7 @@ public sealed partial class StatusToggleButton : StedySoft.SenseSDK.SenseButtonC
     }
     static StatusToggleButton()
     {
-        ValidationAspects.qk();
+        ValidationAspects.BindMethods();
     }
 
     public StedySoft.SenseSDK.ItemStatus GetStatus()

@@ -24,7 +24,7 @@ public sealed class ValidationHost
 		_value = value;
 	}
 
-	public string bn()
+	public string GetText()
 	{
 		return _value;
 	}

@@ -17,17 +17,17 @@ internal sealed class VgaImageResources
 	}
 
 	// Manifest names of the images that the build embeds from Resources.
-	internal static string WaitImageName()
+	internal static string GetWaitName()
 	{
 		return "Mobile.Finance.Resources.WaitVga.png";
 	}
 
-	internal static string ck()
+	internal static string GetBannerName()
 	{
 		return "Mobile.Finance.Resources.BannerVga.png";
 	}
 
-	internal static string cj()
+	internal static string GetSearchName()
 	{
 		return "Mobile.Finance.Resources.SearchVga.png";
 	}

@@ -17,7 +17,7 @@ namespace Mobile.Finance
         public CenteredImageControl() : base()
         {
             // VGA screens load a different image resource from other screens.
-            var imageResource = Resolution.ScreenIsVGA ? VgaImageResources.cj() : StandardImageResources.cs();
+            var imageResource = Resolution.ScreenIsVGA ? VgaImageResources.GetSearchName() : StandardImageResources.GetSearchName();
 
             this.image = AlphaMobileControls.AlphaImage.CreateFromResource(imageResource);
 
