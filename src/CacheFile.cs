@@ -24,8 +24,8 @@ public sealed class CacheFile
 				// Only ticks are stored, so the loaded timestamp has DateTimeKind.Unspecified.
 				long ticks = br.ReadInt64();
 				result.SetTimestamp(new DateTime(ticks));
-				result.SetVersion(br.ReadInt32());
-				result.SetDirty(br.ReadBoolean());
+				result.SetQueryInterval(br.ReadInt32());
+				result.SetUseWhileRoaming(br.ReadBoolean());
 				int count = br.ReadInt32();
 				// Reads must follow SaveSnapshot's write order exactly, because the format has no
 				// field markers.

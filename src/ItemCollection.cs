@@ -14,9 +14,9 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
 
     private DateTime timestamp;
 
-    private int version;
+    private int queryInterval;
 
-    private bool dirty;
+    private bool useWhileRoaming;
 
     public ItemCollection()
     {
@@ -33,24 +33,24 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
         this.timestamp = timestamp;
     }
 
-    public void SetVersion(int version)
+    public void SetQueryInterval(int queryInterval)
     {
-        this.version = version;
+        this.queryInterval = queryInterval;
     }
 
     public int GetQueryInterval()
     {
-        return this.version;
+        return this.queryInterval;
     }
 
-    public void SetDirty(bool dirty)
+    public void SetUseWhileRoaming(bool useWhileRoaming)
     {
-        this.dirty = dirty;
+        this.useWhileRoaming = useWhileRoaming;
     }
 
     public bool GetUseWhileRoaming()
     {
-        return this.dirty;
+        return this.useWhileRoaming;
     }
 
     public Settings GetItem(int index)

@@ -562,7 +562,7 @@ public sealed class MainForm: BannerForm
 	{
 		using (SearchForm searchForm = new SearchForm())
 		{
-			searchForm.SetSipVisible(items.GetUseWhileRoaming());
+			searchForm.SetUseWhileRoaming(items.GetUseWhileRoaming());
 			searchForm.Owner = this;
 			if (searchForm.ShowDialog() == DialogResult.Cancel)
 			{
@@ -585,11 +585,11 @@ public sealed class MainForm: BannerForm
 		using (SettingsForm settingsForm = new SettingsForm())
 		{
 			settingsForm.SetSelectedValue(items.GetQueryInterval());
-			settingsForm.SetDetailsEnabled(items.GetUseWhileRoaming());
+			settingsForm.SetUseWhileRoaming(items.GetUseWhileRoaming());
 			settingsForm.Owner = this;
 			settingsForm.ShowDialog();
-			items.SetVersion(settingsForm.GetSelectedValue());
-			items.SetDirty(settingsForm.GetDetailsEnabled());
+			items.SetQueryInterval(settingsForm.GetSelectedValue());
+			items.SetUseWhileRoaming(settingsForm.GetUseWhileRoaming());
 		}
 		DataFileStore.Save(items);
 	}

@@ -22,7 +22,7 @@ public sealed partial class SearchForm : BannerForm
     private IContainer components;
     private MainMenu _mainMenu;
     private MenuItem _cancelMenuItem;
-    private Boolean _sipVisible;
+    private Boolean _useWhileRoaming;
 
     /// <summary>
     /// Builds the search UI after the designer menu. Sizes are in 96-dpi units and scale with
@@ -105,15 +105,15 @@ public sealed partial class SearchForm : BannerForm
     }
 
     [Mobile.Finance.Aspects.Validation.ParameterValidation]
-    public void SetSipVisible(Boolean visible)
+    public void SetUseWhileRoaming(Boolean useWhileRoaming)
     {
-        _sipVisible = visible;
+        _useWhileRoaming = useWhileRoaming;
     }
 
     [Mobile.Finance.Aspects.Validation.ParameterValidation]
-    public Boolean GetSipVisible()
+    public Boolean GetUseWhileRoaming()
     {
-        return _sipVisible;
+        return _useWhileRoaming;
     }
 
     private BalancePanel CreateListItem(Settings quote)
@@ -132,8 +132,8 @@ public sealed partial class SearchForm : BannerForm
         if (String.IsNullOrEmpty(s)) { return; }
 
         // While roaming, only a Yes answer lets the search go on, and No or Cancel ends it. The
-        // prompt is skipped when GetSipVisible() is true.
-        if (SystemState.PhoneRoaming && !GetSipVisible() &&
+        // prompt is skipped when GetUseWhileRoaming() is true.
+        if (SystemState.PhoneRoaming && !GetUseWhileRoaming() &&
             SenseMessageBox.Show(MessageResources.ConfirmMessage(), StringTable.Get(-398560289),
                 SenseMessageBoxButtons.YesNoCancel) != DialogResult.Yes)
         {

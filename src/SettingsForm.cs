@@ -20,9 +20,9 @@ public sealed partial class SettingsForm : PaintableForm
 
 	private SenseComboControl _comboInterval;
 
-	private SenseLabelControl _labelDetails;
+	private SenseLabelControl _labelRoaming;
 
-	private SenseCheckboxControl _checkBoxDetails;
+	private SenseCheckboxControl _checkBoxRoaming;
 
 	private IContainer components;
 
@@ -32,7 +32,7 @@ public sealed partial class SettingsForm : PaintableForm
 
 	private int _selectedValue;
 
-	private bool _detailsEnabled;
+	private bool _useWhileRoaming;
 
 	#endregion
 
@@ -48,8 +48,8 @@ public sealed partial class SettingsForm : PaintableForm
 		this._labelInterval = new SenseLabelControl();
 		this._checkBoxInterval = new SenseCheckboxControl();
 		this._comboInterval = new SenseComboControl();
-		this._labelDetails = new SenseLabelControl();
-		this._checkBoxDetails = new SenseCheckboxControl();
+		this._labelRoaming = new SenseLabelControl();
+		this._checkBoxRoaming = new SenseCheckboxControl();
 
 		this._header.Dock = DockStyle.Top;
 		this._header.Name = StringTable.Get(-398560655);
@@ -75,17 +75,17 @@ public sealed partial class SettingsForm : PaintableForm
 		this._comboInterval.Name = StringTable.Get(-398560541);
 		this._comboInterval.Size = new Size(200, 32);
 
-		this._labelDetails.Anchor = AnchorStyles.Top | AnchorStyles.Left;
-		this._labelDetails.Location = new Point(8, 88);
-		this._labelDetails.Name = StringTable.Get(-398560636);
-		this._labelDetails.Size = new Size(168, 16);
-		this._labelDetails.Text = StringTable.Get(-398560600);
+		this._labelRoaming.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+		this._labelRoaming.Location = new Point(8, 88);
+		this._labelRoaming.Name = StringTable.Get(-398560636);
+		this._labelRoaming.Size = new Size(168, 16);
+		this._labelRoaming.Text = StringTable.Get(-398560600);
 
-		this._checkBoxDetails.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-		this._checkBoxDetails.Location = new Point(200, 88);
-		this._checkBoxDetails.Name = StringTable.Get(-398560439);
-		this._checkBoxDetails.Status = ItemStatus.Off;
-		this._checkBoxDetails.OnStatusChanged += new SenseCheckboxControl.StatusEventHandler(this._checkBoxDetails_StatusChanged);
+		this._checkBoxRoaming.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+		this._checkBoxRoaming.Location = new Point(200, 88);
+		this._checkBoxRoaming.Name = StringTable.Get(-398560439);
+		this._checkBoxRoaming.Status = ItemStatus.Off;
+		this._checkBoxRoaming.OnStatusChanged += new SenseCheckboxControl.StatusEventHandler(this._checkBoxRoaming_StatusChanged);
 
 		this.AutoScaleDimensions = new SizeF(96f, 96f);
 		this.AutoScaleMode = AutoScaleMode.Dpi;
@@ -94,8 +94,8 @@ public sealed partial class SettingsForm : PaintableForm
 		this.Controls.Add(this._labelInterval);
 		this.Controls.Add(this._checkBoxInterval);
 		this.Controls.Add(this._comboInterval);
-		this.Controls.Add(this._labelDetails);
-		this.Controls.Add(this._checkBoxDetails);
+		this.Controls.Add(this._labelRoaming);
+		this.Controls.Add(this._checkBoxRoaming);
 
 		this.ResumeLayout(false);
 	}
@@ -120,15 +120,15 @@ public sealed partial class SettingsForm : PaintableForm
 	}
 
 	[ParameterValidation]
-	public void SetDetailsEnabled(bool value)
+	public void SetUseWhileRoaming(bool value)
 	{
-		this._detailsEnabled = value;
+		this._useWhileRoaming = value;
 	}
 
 	[ParameterValidation]
-	public bool GetDetailsEnabled()
+	public bool GetUseWhileRoaming()
 	{
-		return this._detailsEnabled;
+		return this._useWhileRoaming;
 	}
 
 	#endregion
@@ -164,7 +164,7 @@ public sealed partial class SettingsForm : PaintableForm
 			this._comboInterval.SelectedValue = this._comboInterval.Items[this._comboInterval.Items.Count - 1].Value;
 		}
 
-		this._checkBoxDetails.Status = this.GetDetailsEnabled() ? ItemStatus.On : ItemStatus.Off;
+		this._checkBoxRoaming.Status = this.GetUseWhileRoaming() ? ItemStatus.On : ItemStatus.Off;
 	}
 
 	private void _checkBoxInterval_StatusChanged(object sender, ItemStatus status)
@@ -181,12 +181,12 @@ public sealed partial class SettingsForm : PaintableForm
 		this._comboInterval.Enabled = status == ItemStatus.On;
 	}
 
-	private void _checkBoxDetails_StatusChanged(object sender, ItemStatus status)
+	private void _checkBoxRoaming_StatusChanged(object sender, ItemStatus status)
 	{
 		// Same confirmation rule as the interval checkbox: only turning on is confirmed.
 		if (status == ItemStatus.On && SenseAPIs.SenseMessageBox.Show(MessageResources.ConfirmMessage(), StringTable.Get(-398560289), SenseMessageBoxButtons.YesNo) != DialogResult.Yes)
 		{
-			this._checkBoxDetails.Status = ItemStatus.Off;
+			this._checkBoxRoaming.Status = ItemStatus.Off;
 		}
 	}
 
@@ -206,7 +206,7 @@ public sealed partial class SettingsForm : PaintableForm
 			this.SetSelectedValue(0);
 		}
 
-		this.SetDetailsEnabled(this._checkBoxDetails.Status == ItemStatus.On);
+		this.SetUseWhileRoaming(this._checkBoxRoaming.Status == ItemStatus.On);
 		// Values are stored before Close so they are set before the form goes away.
 		this.Close();
 	}

@@ -115,7 +115,7 @@ public class ListTests
                 Assert.True(combo.Enabled);
                 combo.SelectedValue = 15;
                 Ui.Answer(DialogResult.Yes);
-                Ui.Click((Control)Ui.Get(settings, "_checkBoxDetails"));
+                Ui.Click((Control)Ui.Get(settings, "_checkBoxRoaming"));
                 Ui.Pick(settings, "_menuItemSave");
             });
             Ui.Pick(form, "mtmSettings");

@@ -168,7 +168,7 @@ public class QuotesTests
     public void TheTimerRefreshesOnceTheIntervalHasPassedUnlessRoaming()
     {
         ItemCollection saved = Saved.List(Saved.Entry("USD", "US Dollar", -5));
-        saved.SetVersion(5);
+        saved.SetQueryInterval(5);
         saved.SetTimestamp(DateTime.Now.AddMinutes(-6));
         CacheFile.SaveSnapshot(Mobile.Finance.PathHelper.GetResourcePath(), saved);
         SystemState.PhoneRoaming = true;
