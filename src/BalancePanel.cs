@@ -70,12 +70,12 @@ public sealed class BalancePanel : SensePanelBase
 
     #region Initialize
 
-    public Settings GetAccount()
+    public Settings GetQuote()
     {
         return viewData;
     }
 
-    public void SetAccount(Settings viewData)
+    public void SetQuote(Settings viewData)
     {
         // All texts and the amount colour are worked out again from the new entry.
         this.viewData = viewData;

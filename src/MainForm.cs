@@ -32,7 +32,7 @@ public sealed class MainForm: BannerForm
 	/// Required designer variable.
 	/// </summary>
 	private System.ComponentModel.IContainer components;
-	private System.Windows.Forms.MainMenu mmiSettings;
+	private System.Windows.Forms.MainMenu mmiMain;
 	private System.Windows.Forms.MenuItem mtmUpdate;
 	private System.Windows.Forms.MenuItem miOptions;
 	private System.Windows.Forms.MenuItem mtmAddStock;
@@ -40,8 +40,8 @@ public sealed class MainForm: BannerForm
 	private System.Windows.Forms.MenuItem mtmAbout;
 	private System.Windows.Forms.ContextMenu cmSelectedMenu;
 	private System.Windows.Forms.MenuItem mtmSeparator;
-	private System.Windows.Forms.MenuItem mtmMove;
-	private System.Windows.Forms.MenuItem mtmInsert;
+	private System.Windows.Forms.MenuItem mtmMoveUp;
+	private System.Windows.Forms.MenuItem mtmMoveDown;
 	private System.Windows.Forms.MainMenu mmiContainWaitPicture;
 	private System.Windows.Forms.MenuItem mtmWaitAbout;
 	private System.Windows.Forms.MenuItem mtmWaitAddStock;
@@ -70,7 +70,7 @@ public sealed class MainForm: BannerForm
 	/// </summary>
 	private void InitializeComponent()
 	{
-		this.mmiSettings = new System.Windows.Forms.MainMenu();
+		this.mmiMain = new System.Windows.Forms.MainMenu();
 		this.mtmUpdate = new System.Windows.Forms.MenuItem();
 		this.miOptions = new System.Windows.Forms.MenuItem();
 		this.mtmAddStock = new System.Windows.Forms.MenuItem();
@@ -79,18 +79,18 @@ public sealed class MainForm: BannerForm
 		this.cmSelectedMenu = new System.Windows.Forms.ContextMenu();
 		this.mtmSeparator = new System.Windows.Forms.MenuItem();
 		this.mtmDelete = new System.Windows.Forms.MenuItem();
-		this.mtmMove = new System.Windows.Forms.MenuItem();
-		this.mtmInsert = new System.Windows.Forms.MenuItem();
+		this.mtmMoveUp = new System.Windows.Forms.MenuItem();
+		this.mtmMoveDown = new System.Windows.Forms.MenuItem();
 		this.mmiContainWaitPicture = new System.Windows.Forms.MainMenu();
 		this.mtmWaitAddStock = new System.Windows.Forms.MenuItem();
 		this.mtmWaitAbout = new System.Windows.Forms.MenuItem();
 		this.mtmExit = new System.Windows.Forms.MenuItem();
 		this.SuspendLayout();
 		// 
-		// mmiSettings
+		// mmiMain
 		// 
-		this.mmiSettings.MenuItems.Add(this.mtmUpdate);
-		this.mmiSettings.MenuItems.Add(this.miOptions);
+		this.mmiMain.MenuItems.Add(this.mtmUpdate);
+		this.mmiMain.MenuItems.Add(this.miOptions);
 		// 
 		// mtmUpdate
 		// 
@@ -124,8 +124,8 @@ public sealed class MainForm: BannerForm
 		// 
 		this.cmSelectedMenu.MenuItems.Add(this.mtmDelete);
 		this.cmSelectedMenu.MenuItems.Add(this.mtmSeparator);
-		this.cmSelectedMenu.MenuItems.Add(this.mtmMove);
-		this.cmSelectedMenu.MenuItems.Add(this.mtmInsert);
+		this.cmSelectedMenu.MenuItems.Add(this.mtmMoveUp);
+		this.cmSelectedMenu.MenuItems.Add(this.mtmMoveDown);
 		// 
 		// mtmSeparator
 		// 
@@ -136,15 +136,15 @@ public sealed class MainForm: BannerForm
 		this.mtmDelete.Text = "Delete";
 		this.mtmDelete.Click += new System.EventHandler(this.mtmDelete_Click);
 		// 
-		// mtmMove
+		// mtmMoveUp
 		// 
-		this.mtmMove.Text = "Move up";
-		this.mtmMove.Click += new System.EventHandler(this.mtmMove_Click);
+		this.mtmMoveUp.Text = "Move up";
+		this.mtmMoveUp.Click += new System.EventHandler(this.mtmMoveUp_Click);
 		// 
-		// mtmInsert
+		// mtmMoveDown
 		// 
-		this.mtmInsert.Text = "Move down";
-		this.mtmInsert.Click += new System.EventHandler(this.mtmInsert_Click);
+		this.mtmMoveDown.Text = "Move down";
+		this.mtmMoveDown.Click += new System.EventHandler(this.mtmMoveDown_Click);
 		// 
 		// mmiContainWaitPicture
 		// 
@@ -172,7 +172,7 @@ public sealed class MainForm: BannerForm
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 		this.AutoScroll = true;
 		this.ClientSize = new System.Drawing.Size(240, 268);
-		this.Menu = this.mmiSettings;
+		this.Menu = this.mmiMain;
 		this.Name = "MainForm";
 		this.Text = "MobileFinance";
 		this.Closed += new System.EventHandler(this.MainForm_Closed);
@@ -253,12 +253,12 @@ public sealed class MainForm: BannerForm
 	}
 
 	/// <summary>
-	/// Create the MenuItem
+	/// Create the list item
 	/// </summary>
-	private BalancePanel CreateMenuItem(Settings result)
+	private BalancePanel CreateListItem(Settings result)
 	{
 		BalancePanel li = new BalancePanel(System.Guid.NewGuid().ToString(), result);
-		li.OnClick += new StedySoft.SenseSDK.SensePanelBase.ClickEventHandler(mtmLink_Click);
+		li.OnClick += new StedySoft.SenseSDK.SensePanelBase.ClickEventHandler(listItem_Click);
 		return li;
 	}
 
@@ -270,7 +270,7 @@ public sealed class MainForm: BannerForm
 		slcMain.Visible = !show;
 		splBlackOut.Visible = show;
 		slbNoStocks.Visible = show;
-		Menu = show ? mmiContainWaitPicture : mmiSettings;
+		Menu = show ? mmiContainWaitPicture : mmiMain;
 	}
 
 	private void OnListener(object state)
@@ -278,7 +278,7 @@ public sealed class MainForm: BannerForm
 		//Try Refresh every QueryInterval if last refresh is older than QueryInterval minutes ago and check for roaming
 		if (items.GetQueryInterval() != 0)
 		{
-			if ((DateTime.Now - items.GetTimestamp()).TotalMinutes > (double)items.GetQueryInterval())
+			if ((DateTime.Now - items.GetTimestamp()).TotalMinutes > items.GetQueryInterval())
 			{
 				if (!SystemState.PhoneRoaming || items.GetUseWhileRoaming())
 				{
@@ -296,7 +296,7 @@ public sealed class MainForm: BannerForm
 	/// Update the prices of the selected stocks
 	/// </summary>
 	[UIProcess]
-	private void UpdateStocks(object isOnForceRefreshInterval)
+	private void UpdateStocks(object state)
 	{ 
 		try
 		{
@@ -327,7 +327,7 @@ public sealed class MainForm: BannerForm
 	}
 
 	/// <summary>
-	/// Update the cotation List
+	/// Update the quote List
 	/// </summary>
 	private void UpdateList()
 	{
@@ -336,7 +336,7 @@ public sealed class MainForm: BannerForm
 		for (int index = 1; index < slcMain.Count; index++)
 		{
 			BalancePanel li = (BalancePanel)slcMain[index];
-			li.SetAccount(items.GetItem(index - 1));
+			li.SetQuote(items.GetItem(index - 1));
 		}
 		
 		Refresh();
@@ -387,9 +387,9 @@ public sealed class MainForm: BannerForm
 	/// </summary>
 	private static void SwapItems(BalancePanel orderItem, BalancePanel nextOrderItem)
 	{
-		Settings head = orderItem.GetAccount();
-		orderItem.SetAccount(nextOrderItem.GetAccount());
-		nextOrderItem.SetAccount(head);
+		Settings head = orderItem.GetQuote();
+		orderItem.SetQuote(nextOrderItem.GetQuote());
+		nextOrderItem.SetQuote(head);
 	}
 
 	/// <summary>
@@ -416,7 +416,7 @@ public sealed class MainForm: BannerForm
 		
 		for (int index = 0; index < items.Count; index++)
 		{
-			BalancePanel li = CreateMenuItem(items.GetItem(index));
+			BalancePanel li = CreateListItem(items.GetItem(index));
 			slcMain.AddItem(li);
 		}
 
@@ -465,12 +465,12 @@ public sealed class MainForm: BannerForm
 					info.Owner = GestureType.ReturnCommand;
 					if (GestureNative.SHRecognizeGesture(info) == GestureContextMenu)
 					{
-						mtmMove.Enabled = index != 1;
-						mtmInsert.Enabled = index != slcMain.Count - 1;
+						mtmMoveUp.Enabled = index != 1;
+						mtmMoveDown.Enabled = index != slcMain.Count - 1;
 						cmSelectedMenu.Show(slcMain, point);
-						li.OnClick -= new StedySoft.SenseSDK.SensePanelBase.ClickEventHandler(mtmLink_Click);
+						li.OnClick -= new StedySoft.SenseSDK.SensePanelBase.ClickEventHandler(listItem_Click);
 						li.OnMouseUp(point.X, point.Y);
-						li.OnClick += new StedySoft.SenseSDK.SensePanelBase.ClickEventHandler(mtmLink_Click);
+						li.OnClick += new StedySoft.SenseSDK.SensePanelBase.ClickEventHandler(listItem_Click);
 						return;
 					}
 				}
@@ -482,10 +482,10 @@ public sealed class MainForm: BannerForm
 	/// Edit the selected item
 	/// </summary>
 	[UIProcess]
-	private void mtmLink_Click(object sender)
+	private void listItem_Click(object sender)
 	{
 		BalancePanel li = (BalancePanel)slcMain.FocusedItem;
-		using (EntryEditForm editForm = new EntryEditForm(li.GetAccount()))
+		using (EntryEditForm editForm = new EntryEditForm(li.GetQuote()))
 		{
 			editForm.SetUseWhileRoaming(items.GetUseWhileRoaming());
 			editForm.Owner = this;
@@ -502,7 +502,7 @@ public sealed class MainForm: BannerForm
 	private void mtmDelete_Click(object sender, System.EventArgs e)
 	{
 		BalancePanel li = (BalancePanel)slcMain.FocusedItem;
-		items.Remove(li.GetAccount());
+		items.Remove(li.GetQuote());
 		slcMain.BeginUpdate();
 		slcMain.RemoveItem(li);
 		slcMain.EndUpdate();
@@ -514,13 +514,13 @@ public sealed class MainForm: BannerForm
 	/// Move up
 	/// </summary>
 	[UIProcess]
-	private void mtmMove_Click(object sender, System.EventArgs e)
+	private void mtmMoveUp_Click(object sender, System.EventArgs e)
 	{
 		BalancePanel orderItem = (BalancePanel)slcMain.FocusedItem;
 		BalancePanel nextOrderItem = (BalancePanel)slcMain[orderItem.Index - 1];
-		Settings cotation = orderItem.GetAccount();
-		Settings nextCotation = nextOrderItem.GetAccount();
-		items.Swap(cotation, nextCotation);
+		Settings quote = orderItem.GetQuote();
+		Settings nextQuote = nextOrderItem.GetQuote();
+		items.Swap(quote, nextQuote);
 		SwapItems(orderItem, nextOrderItem);
 		Refresh();
 		DataFileStore.Save(items);
@@ -530,13 +530,13 @@ public sealed class MainForm: BannerForm
 	/// Move down
 	/// </summary>
 	[UIProcess]
-	private void mtmInsert_Click(object sender, System.EventArgs e)
+	private void mtmMoveDown_Click(object sender, System.EventArgs e)
 	{
 		BalancePanel orderItem = (BalancePanel)slcMain.FocusedItem;
 		BalancePanel nextOrderItem = (BalancePanel)slcMain[orderItem.Index + 1];
-		Settings cotation = orderItem.GetAccount();
-		Settings nextCotation = nextOrderItem.GetAccount();
-		items.Swap(cotation, nextCotation);
+		Settings quote = orderItem.GetQuote();
+		Settings nextQuote = nextOrderItem.GetQuote();
+		items.Swap(quote, nextQuote);
 		SwapItems(orderItem, nextOrderItem);
 		Refresh();
 		DataFileStore.Save(items);
@@ -571,7 +571,7 @@ public sealed class MainForm: BannerForm
 			items.Add(searchForm.GetSelectedResult());
 			items.SetTimestamp(DateTime.Now);
 			UpdateHeader(false);
-			BalancePanel li = CreateMenuItem(searchForm.GetSelectedResult());
+			BalancePanel li = CreateListItem(searchForm.GetSelectedResult());
 			slcMain.AddItem(li);
 		}
 		DataFileStore.Save(items);

@@ -222,7 +222,7 @@ public sealed partial class SearchForm : BannerForm
     private void listItem_Click(object sender)
     {
         var listItem = (BalancePanel)sender;
-        _selectedResult = listItem.GetAccount();
+        _selectedResult = listItem.GetQuote();
         // Setting DialogResult closes the modal form. The quote is stored first so the caller can
         // read it.
         DialogResult = DialogResult.OK;

@@ -11,7 +11,7 @@ public class ListTests
     private static string[] Rows(MainForm form)
     {
         var list = (SenseListControl)Ui.Get(form, "slcMain");
-        return Enumerable.Range(1, list.Count - 1).Select(i => ((BalancePanel)list[i]).GetAccount().GetCode() + " " + Ui.Get(list[i], "field1")).ToArray();
+        return Enumerable.Range(1, list.Count - 1).Select(i => ((BalancePanel)list[i]).GetQuote().GetCode() + " " + Ui.Get(list[i], "field1")).ToArray();
     }
 
     private static void Xdotool(string arguments)
@@ -73,15 +73,15 @@ public class ListTests
         using (MainForm form = Ui.Start())
         {
             Hold(form, 2);
-            Assert.True(((MenuItem)Ui.Get(form, "mtmMove")).Enabled);
-            Assert.False(((MenuItem)Ui.Get(form, "mtmInsert")).Enabled);
-            Ui.Pick(form, "mtmMove");
+            Assert.True(((MenuItem)Ui.Get(form, "mtmMoveUp")).Enabled);
+            Assert.False(((MenuItem)Ui.Get(form, "mtmMoveDown")).Enabled);
+            Ui.Pick(form, "mtmMoveUp");
             Assert.Equal(new[] { "USD Dollar", "EUR Euro" }, Rows(form));
             Assert.Equal(new[] { "USD Dollar", "EUR Euro" }, Saved.Labels());
 
             Hold(form, 1);
-            Assert.False(((MenuItem)Ui.Get(form, "mtmMove")).Enabled);
-            Ui.Pick(form, "mtmInsert");
+            Assert.False(((MenuItem)Ui.Get(form, "mtmMoveUp")).Enabled);
+            Ui.Pick(form, "mtmMoveDown");
             Assert.Equal(new[] { "EUR Euro", "USD Dollar" }, Saved.Labels());
             Assert.Empty(Application.OpenForms.OfType<EntryEditForm>());
 

@@ -48,13 +48,13 @@ public class QuotesTests
                 {
                     Search(search, "pe");
                     var results = (SenseListControl)Ui.Get(search, "_senseListControl");
-                    found = Enumerable.Range(0, results.Count).Select(i => ((BalancePanel)results[i]).GetAccount().GetCode()).ToArray();
+                    found = Enumerable.Range(0, results.Count).Select(i => ((BalancePanel)results[i]).GetQuote().GetCode()).ToArray();
                     Tap(results, 1);
                 });
                 Ui.Pick(form, "mtmWaitAddStock");
                 Assert.Equal(new[] { "MXN", "CLP" }, found);
-                Assert.Equal("CLP", Row(form, 1).GetAccount().GetCode());
-                Assert.Equal(-0.15, Row(form, 1).GetAccount().GetFee());
+                Assert.Equal("CLP", Row(form, 1).GetQuote().GetCode());
+                Assert.Equal(-0.15, Row(form, 1).GetQuote().GetFee());
                 Assert.False(((Control)Ui.Get(form, "splBlackOut")).Visible);
                 Assert.Equal(new[] { "CLP Chilean Peso" }, Saved.Labels());
                 // The first entry starts the timer that refreshes the list (Mono's timer keeps its period in period_ms).
@@ -102,8 +102,8 @@ public class QuotesTests
             Ui.Pick(form, "mtmUpdate");
             Ui.Pump(() => DataFileStore.Load().GetTimestamp().Year > 2020);
             Ui.Pump(() => (string)Ui.Get(Row(form, 1), "field2") == "0.45");
-            Assert.Equal("Mine", Row(form, 1).GetAccount().GetLabel());
-            Assert.Equal(-7, Row(form, 2).GetAccount().GetFee());
+            Assert.Equal("Mine", Row(form, 1).GetQuote().GetLabel());
+            Assert.Equal(-7, Row(form, 2).GetQuote().GetFee());
             ItemCollection stored = DataFileStore.Load();
             Assert.Equal(0.45, stored.GetItem(0).GetFee());
             Assert.Equal("Mine", stored.GetItem(0).GetLabel());
@@ -124,7 +124,7 @@ public class QuotesTests
             Ui.Answer(DialogResult.OK, () => shown = true);
             Ui.Pick(form, "mtmUpdate");
             Ui.Pump(() => shown);
-            Assert.Equal(-5, Row(form, 1).GetAccount().GetFee());
+            Assert.Equal(-5, Row(form, 1).GetQuote().GetFee());
             Assert.Equal(-5, DataFileStore.Load().GetItem(0).GetFee());
         }
     }

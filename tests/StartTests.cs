@@ -35,7 +35,7 @@ public class StartTests
                 .Select(i => Ui.Get(list[i], "title1") + " " + Ui.Get(list[i], "field1")));
             Assert.Equal(Color.Red.ToArgb(), ((SolidBrush)Ui.Get(list[1], "reportBrush")).Color.ToArgb());
             Assert.Equal(Color.Green.ToArgb(), ((SolidBrush)Ui.Get(list[2], "reportBrush")).Color.ToArgb());
-            Assert.Same(Ui.Get(form, "mmiSettings"), form.Menu);
+            Assert.Same(Ui.Get(form, "mmiMain"), form.Menu);
         }
     }
 
