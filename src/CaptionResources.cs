@@ -36,13 +36,13 @@ internal sealed class CaptionResources
 		_culture = culture;
 	}
 
-	internal static string FirstText()
+	internal static string QuotesRequestTemplate()
 	{
 		// Returns null when the key has no resource.
 		return GetResourceManager().GetString(StringTable.Get(-398560098), _culture);
 	}
 
-	internal static string SecondText()
+	internal static string SymbolsRequestTemplate()
 	{
 		return GetResourceManager().GetString(StringTable.Get(-398560082), _culture);
 	}

@@ -305,7 +305,7 @@ public sealed class MainForm: BannerForm
 		}
 		catch (WebException ex)
 		{
-			MessageBox.Show(ex.Message, MessageResources.EighthText(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+			MessageBox.Show(ex.Message, MessageResources.ErrorCaption(), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
 		}
 		finally
 		{

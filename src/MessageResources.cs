@@ -40,7 +40,7 @@ internal sealed class MessageResources
 		_culture = culture;
 	}
 
-	internal static string FirstText()
+	internal static string ImageFolderName()
 	{
 		// GetString returns null when the key has no resource for the culture or its fallbacks.
 		return GetResourceManager().GetString(StringTable.Get(-398560351), _culture);
@@ -51,7 +51,7 @@ internal sealed class MessageResources
 		return GetResourceManager().GetString(StringTable.Get(-398560182), _culture);
 	}
 
-	internal static string ThirdText()
+	internal static string DataFileName()
 	{
 		return GetResourceManager().GetString(StringTable.Get(-398560169), _culture);
 	}
@@ -61,7 +61,7 @@ internal sealed class MessageResources
 		return GetResourceManager().GetString(StringTable.Get(-398560158), _culture);
 	}
 
-	internal static string FifthText()
+	internal static string NotFoundMessage()
 	{
 		return GetResourceManager().GetString(StringTable.Get(-398560245), _culture);
 	}
@@ -71,12 +71,12 @@ internal sealed class MessageResources
 		return GetResourceManager().GetString(StringTable.Get(-398560213), _culture);
 	}
 
-	internal static string SeventhText()
+	internal static string LoggerName()
 	{
 		return GetResourceManager().GetString(StringTable.Get(-398560051), _culture);
 	}
 
-	internal static string EighthText()
+	internal static string ErrorCaption()
 	{
 		return GetResourceManager().GetString(StringTable.Get(-398560033), _culture);
 	}

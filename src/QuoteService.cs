@@ -52,7 +52,7 @@ public sealed class QuoteService
         sb.Append("</RequestGetCurrencyList>");
 
         // The template must contain the #InnerXML# marker, or the list is silently left out.
-        var requestSoapTemplate = CaptionResources.FirstText();
+        var requestSoapTemplate = CaptionResources.QuotesRequestTemplate();
         var requestSoap = requestSoapTemplate.Replace("#InnerXML#", sb.ToString());
 
         var doc = new XmlDocument();
@@ -136,7 +136,7 @@ public sealed class QuoteService
     /// </summary>
     private static string GetCurrenciesImagesRequest(string currencyCode)
     {
-        var requestSoapTemplate = CaptionResources.SecondText();
+        var requestSoapTemplate = CaptionResources.SymbolsRequestTemplate();
         var currencyId = Transliterator.Transliterate(currencyCode);
         // The template is not parsed here, so a malformed result only fails at the service.
         requestSoapTemplate = requestSoapTemplate.Replace("#CurrencyId#", currencyId);

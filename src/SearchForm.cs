@@ -148,7 +148,7 @@ public sealed partial class SearchForm : BannerForm
 
             if (symbols.Length == 0)
             {
-                SenseMessageBox.Show(MessageResources.FifthText(), StringTable.Get(-398559636),
+                SenseMessageBox.Show(MessageResources.NotFoundMessage(), StringTable.Get(-398559636),
                     SenseMessageBoxButtons.OK);
                 return;
             }
@@ -163,7 +163,7 @@ public sealed partial class SearchForm : BannerForm
 
             if (quotes.Length == 0)
             {
-                SenseMessageBox.Show(MessageResources.FifthText(), StringTable.Get(-398559636),
+                SenseMessageBox.Show(MessageResources.NotFoundMessage(), StringTable.Get(-398559636),
                     SenseMessageBoxButtons.OK);
                 return;
             }
@@ -183,7 +183,7 @@ public sealed partial class SearchForm : BannerForm
         catch (WebException ex)
         {
             // Network errors are reported and the previous list is kept.
-            MessageBox.Show(ex.Message, MessageResources.EighthText(), MessageBoxButtons.OK,
+            MessageBox.Show(ex.Message, MessageResources.ErrorCaption(), MessageBoxButtons.OK,
                 MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
         }
     }

@@ -7,7 +7,7 @@ namespace Mobile.Finance
 {
     internal static class AppStartup
     {
-        public static readonly Logger Log = LogManager.GetLogger(MessageResources.SeventhText());
+        public static readonly Logger Log = LogManager.GetLogger(MessageResources.LoggerName());
 
         [MTAThread]
         private static void Main()
@@ -21,7 +21,7 @@ namespace Mobile.Finance
             catch (Exception ex)
             {
                 AppStartup.Log.Fatal(ex.ToString());
-                MessageBox.Show(ex.Message, MessageResources.EighthText());
+                MessageBox.Show(ex.Message, MessageResources.ErrorCaption());
             }
         }
     }

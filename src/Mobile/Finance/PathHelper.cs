@@ -21,7 +21,7 @@ namespace Mobile.Finance
         [ParameterValidation]
         public static string GetResourcePath()
         {
-            return Path.Combine(PathHelper.GetDataDirectory(), MessageResources.ThirdText());
+            return Path.Combine(PathHelper.GetDataDirectory(), MessageResources.DataFileName());
         }
 
         [ParameterValidation]
@@ -43,7 +43,7 @@ namespace Mobile.Finance
         [ParameterValidation]
         public static string GetAlternateDataPath()
         {
-            return Path.Combine(PathHelper.GetDataDirectory(), MessageResources.FirstText());
+            return Path.Combine(PathHelper.GetDataDirectory(), MessageResources.ImageFolderName());
         }
     }
 }
