@@ -21,7 +21,7 @@ public partial class PaintableForm : Form, IPaintControl
 	public PaintableForm()
 	{
 		this.InitializeComponent();
-		this.Load += new EventHandler(this.DemoForm4_Load);
+		this.Load += new EventHandler(this.PaintableForm_Load);
 	}
 
 	#endregion
@@ -40,7 +40,7 @@ public partial class PaintableForm : Form, IPaintControl
 		this.ResumeLayout(false);
 	}
 
-	private void DemoForm4_Load(object sender, EventArgs e)
+	private void PaintableForm_Load(object sender, EventArgs e)
 	{
 		// Once the derived form has built its controls, all of them are drawn again over the
 		// finished background.
