@@ -11,21 +11,21 @@ using StedySoft.SenseSDK.DrawingCE.SenseAPIs;
 public sealed class BalancePanel : SensePanelBase
 {
     private Settings viewData;
-    private string title1;
-    private string title2;
-    private string field1;
-    private string field2;
-    private string field3;
+    private string codeText;
+    private string marginText;
+    private string labelText;
+    private string feeText;
+    private string taxText;
     private Font smallFont;
     private Font regularFont;
     private Brush blackBrush;
     private Brush reportBrush;
     private StringFormat stringFormat;
-    private Point p1;
-    private Point p2;
-    private Point p3;
-    private Point p4;
-    private Point p5;
+    private Point codePosition;
+    private Point labelPosition;
+    private Point marginPosition;
+    private Point feePosition;
+    private Point taxPosition;
 
     public BalancePanel([NotNull] Settings viewData)
     {
@@ -38,13 +38,13 @@ public sealed class BalancePanel : SensePanelBase
         stringFormat = new StringFormat(StringFormatFlags.NoClip) {Alignment = StringAlignment.Far};
         // Every offset is doubled on VGA screens, so 8 becomes 16 and 232 becomes 464, and the
         // layout keeps its proportions.
-        p1 = new Point(Resolution.ScreenIsVGA ? 16 : 8, Resolution.ScreenIsVGA ? 16 : 8);
-        p2 = new Point(Resolution.ScreenIsVGA ? 16 : 8, Resolution.ScreenIsVGA ? 40 : 20);
-        // stringFormat aligns text to the far side, so the X of p3, p4 and p5 is where the text
-        // ends, not where it starts.
-        p3 = new Point(Resolution.ScreenIsVGA ? 360 : 180, Resolution.ScreenIsVGA ? 16 : 8);
-        p4 = new Point(Resolution.ScreenIsVGA ? 464 : 232, Resolution.ScreenIsVGA ? 16 : 8);
-        p5 = new Point(Resolution.ScreenIsVGA ? 464 : 232, Resolution.ScreenIsVGA ? 40 : 20);
+        codePosition = new Point(Resolution.ScreenIsVGA ? 16 : 8, Resolution.ScreenIsVGA ? 16 : 8);
+        labelPosition = new Point(Resolution.ScreenIsVGA ? 16 : 8, Resolution.ScreenIsVGA ? 40 : 20);
+        // stringFormat aligns text to the far side, so the X of marginPosition, feePosition and
+        // taxPosition is where the text ends, not where it starts.
+        marginPosition = new Point(Resolution.ScreenIsVGA ? 360 : 180, Resolution.ScreenIsVGA ? 16 : 8);
+        feePosition = new Point(Resolution.ScreenIsVGA ? 464 : 232, Resolution.ScreenIsVGA ? 16 : 8);
+        taxPosition = new Point(Resolution.ScreenIsVGA ? 464 : 232, Resolution.ScreenIsVGA ? 40 : 20);
     }
 
     public BalancePanel(string name, [NotNull] Settings viewData) : this(viewData)
@@ -118,13 +118,13 @@ public sealed class BalancePanel : SensePanelBase
     {
         base.OnRender(graphics);
 
-        graphics.DrawString(title1, smallFont, blackBrush, ClientRectangle.Left + p1.X, ClientRectangle.Top + p1.Y);
-        graphics.DrawString(field1, smallFont, blackBrush, ClientRectangle.Left + p2.X, ClientRectangle.Top + p2.Y);
-        graphics.DrawString(title2, smallFont, blackBrush, ClientRectangle.Left + p3.X, ClientRectangle.Top + p3.Y, stringFormat);
+        graphics.DrawString(codeText, smallFont, blackBrush, ClientRectangle.Left + codePosition.X, ClientRectangle.Top + codePosition.Y);
+        graphics.DrawString(labelText, smallFont, blackBrush, ClientRectangle.Left + labelPosition.X, ClientRectangle.Top + labelPosition.Y);
+        graphics.DrawString(marginText, smallFont, blackBrush, ClientRectangle.Left + marginPosition.X, ClientRectangle.Top + marginPosition.Y, stringFormat);
         // The fee and tax end at the same X, so their last digits line up. Both use the colour set
         // by the sign of the fee.
-        graphics.DrawString(field2, regularFont, reportBrush, ClientRectangle.Left + p4.X, ClientRectangle.Top + p4.Y, stringFormat);
-        graphics.DrawString(field3, regularFont, reportBrush, ClientRectangle.Left + p5.X, ClientRectangle.Top + p5.Y, stringFormat);
+        graphics.DrawString(feeText, regularFont, reportBrush, ClientRectangle.Left + feePosition.X, ClientRectangle.Top + feePosition.Y, stringFormat);
+        graphics.DrawString(taxText, regularFont, reportBrush, ClientRectangle.Left + taxPosition.X, ClientRectangle.Top + taxPosition.Y, stringFormat);
     }
 
     #endregion
@@ -133,13 +133,13 @@ public sealed class BalancePanel : SensePanelBase
 
     private void SetField()
     {
-        field1 = viewData.GetLabel();
-        title1 = viewData.GetCode();
+        labelText = viewData.GetLabel();
+        codeText = viewData.GetCode();
         // N2 with the invariant culture gives two decimals and comma grouping on any device, so
         // 1234.5 becomes "1,234.50".
-        title2 = viewData.GetMargin().ToString("N2", CultureInfo.InvariantCulture);
-        field2 = viewData.GetFee().ToString("N2", CultureInfo.InvariantCulture);
-        field3 = viewData.GetTax().ToString("N2", CultureInfo.InvariantCulture);
+        marginText = viewData.GetMargin().ToString("N2", CultureInfo.InvariantCulture);
+        feeText = viewData.GetFee().ToString("N2", CultureInfo.InvariantCulture);
+        taxText = viewData.GetTax().ToString("N2", CultureInfo.InvariantCulture);
         // The old brush is released before it is replaced, so swapping entries does not keep one
         // brush per call. A fee of exactly zero is drawn green.
         if(reportBrush != null)

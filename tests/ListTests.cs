@@ -11,7 +11,7 @@ public class ListTests
     private static string[] Rows(MainForm form)
     {
         var list = (SenseListControl)Ui.Get(form, "slcMain");
-        return Enumerable.Range(1, list.Count - 1).Select(i => ((BalancePanel)list[i]).GetQuote().GetCode() + " " + Ui.Get(list[i], "field1")).ToArray();
+        return Enumerable.Range(1, list.Count - 1).Select(i => ((BalancePanel)list[i]).GetQuote().GetCode() + " " + Ui.Get(list[i], "labelText")).ToArray();
     }
 
     private static void Xdotool(string arguments)

@@ -101,7 +101,7 @@ public class QuotesTests
         {
             Ui.Pick(form, "mtmUpdate");
             Ui.Pump(() => DataFileStore.Load().GetTimestamp().Year > 2020);
-            Ui.Pump(() => (string)Ui.Get(Row(form, 1), "field2") == "0.45");
+            Ui.Pump(() => (string)Ui.Get(Row(form, 1), "feeText") == "0.45");
             Assert.Equal("Mine", Row(form, 1).GetQuote().GetLabel());
             Assert.Equal(-7, Row(form, 2).GetQuote().GetFee());
             ItemCollection stored = DataFileStore.Load();

@@ -32,7 +32,7 @@ public class StartTests
             Assert.True(list.Visible);
             Assert.IsType<ElapsedTimePanel>(list[0]);
             Assert.Equal(new[] { "EUR Euro", "USD US Dollar" }, Enumerable.Range(1, 2)
-                .Select(i => Ui.Get(list[i], "title1") + " " + Ui.Get(list[i], "field1")));
+                .Select(i => Ui.Get(list[i], "codeText") + " " + Ui.Get(list[i], "labelText")));
             Assert.Equal(Color.Red.ToArgb(), ((SolidBrush)Ui.Get(list[1], "reportBrush")).Color.ToArgb());
             Assert.Equal(Color.Green.ToArgb(), ((SolidBrush)Ui.Get(list[2], "reportBrush")).Color.ToArgb());
             Assert.Same(Ui.Get(form, "mmiMain"), form.Menu);
