@@ -112,9 +112,8 @@ public sealed partial class ItemCollection : ICollection<Settings>, IEnumerable<
             throw new InvalidOperationException();
         }
         // With the same entry passed twice, both writes hit one slot and nothing changes.
-        Settings value = first;
         this.items[num] = item;
-        this.items[num2] = value;
+        this.items[num2] = first;
     }
 
     public void CopyTo(Array array, int index)

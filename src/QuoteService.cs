@@ -29,8 +29,7 @@ public sealed class QuoteService
         // the caller.
         var innerXml = GetCurrenciesRequest(currencyCodes);
         var response = PerformGetCurrenciesRequest(innerXml);
-        var currencies = ProcessGetCurrenciesResponse(response);
-        return currencies;
+        return ProcessGetCurrenciesResponse(response);
     }
 
     /// <summary>
@@ -127,8 +126,7 @@ public sealed class QuoteService
         var innerXml = GetCurrenciesImagesRequest(currencyCode);
         // Uses the same endpoint and SOAPAction as GetQuotes.
         var response = PerformGetCurrenciesRequest(innerXml);
-        var currencies = ProcessGetCurrenciesImagesResponse(response);
-        return currencies;
+        return ProcessGetCurrenciesImagesResponse(response);
     }
 
     /// <summary>
